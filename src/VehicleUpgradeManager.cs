@@ -93,10 +93,10 @@ public class VehicleUpgradeManager : MonoBehaviour
 		vehicle2IAPBtn.SetActive (false);
 		vehicle5IAPBtn.SetActive (false);
 
-		if (val [currentVehicleIndex] == 49) {
+		if (val [currentVehicleIndex] == '1') {
 			playBtn.SetActive (true);
 		}
-		else if (val [currentVehicleIndex] != 49) {
+		else if (val [currentVehicleIndex] != '1') {
 			// Vehicles at index 1 and 4 are sold only by in-app purchase, so carCosts is not shown
 			// for them.
 			if (currentVehicleIndex == 1) {
@@ -154,7 +154,7 @@ public class VehicleUpgradeManager : MonoBehaviour
     public void BuyBtnClick()
     {
 		char[] val = PlayerPrefs.GetString (MyGamePrefs.Unlocked_Vehicles).ToCharArray ();
-		if (val [currentVehicleIndex] != 49) {
+		if (val [currentVehicleIndex] != '1') {
 
 			// With 500 coins and a cost of 300, 200 remain. DeductCash has no floor, so this check
 			// keeps the balance from going negative.
@@ -162,7 +162,7 @@ public class VehicleUpgradeManager : MonoBehaviour
 				DeductCash (carCosts [currentVehicleIndex]);
 				char[] temp = PlayerPrefs.GetString (MyGamePrefs.Unlocked_Vehicles).ToCharArray ();
 				// Write back only this vehicle's char and keep the others.
-				temp [currentVehicleIndex] = (char)49;
+				temp [currentVehicleIndex] = '1';
 				PlayerPrefs.SetString (MyGamePrefs.Unlocked_Vehicles, new string (temp));
 				CheckCurrentVehicle ();
 			} else {
@@ -216,7 +216,7 @@ public class VehicleUpgradeManager : MonoBehaviour
     {
 		char[] val = PlayerPrefs.GetString (MyGamePrefs.Unlocked_Vehicles).ToCharArray ();
 		// index must be less than the saved string's length.
-		val[index] = (char)49;
+		val[index] = '1';
 		PlayerPrefs.SetString (MyGamePrefs.Unlocked_Vehicles, new string (val));
 		CheckCurrentVehicle ();
     }
