@@ -160,10 +160,9 @@ public class VehicleUpgradeManager : MonoBehaviour
 			// keeps the balance from going negative.
 			if (PlayerPrefs.GetInt (GlobalVariables.sTotalCoinsAvaliable) >= carCosts [currentVehicleIndex]) {
 				DeductCash (carCosts [currentVehicleIndex]);
-				char[] temp = PlayerPrefs.GetString (MyGamePrefs.Unlocked_Vehicles).ToCharArray ();
 				// Write back only this vehicle's char and keep the others.
-				temp [currentVehicleIndex] = '1';
-				PlayerPrefs.SetString (MyGamePrefs.Unlocked_Vehicles, new string (temp));
+				val [currentVehicleIndex] = '1';
+				PlayerPrefs.SetString (MyGamePrefs.Unlocked_Vehicles, new string (val));
 				CheckCurrentVehicle ();
 			} else {
 
