@@ -236,7 +236,7 @@ public class VehicleUpgradeManager : MonoBehaviour
     public void BackBtnClick()
     {
 		GlobalVariables.sSceneToBeLoaded = SceneNames.Menu;
-		UnityEngine.SceneManagement.SceneManager.LoadScene (SceneNames.Loading);
+		SceneManager.LoadScene (SceneNames.Loading);
     }
 
 	public void ShopBtnClick(){
